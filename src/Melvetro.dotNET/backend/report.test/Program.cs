@@ -12,7 +12,7 @@ namespace report.test
     {
         private static void Main(string[] args)
         {
-            var g = new ReportGeneratorService();
+            var generator = new ReportGeneratorService();
 
             var ds = new DataSet();
             var tbl = new DataTable("Applications");
@@ -54,7 +54,7 @@ namespace report.test
 
             ds.Tables.Add(tbl);
 
-            var bytes = g.Generate(new ReportInputModel()
+            var bytes = generator.Generate(new ReportInputModel()
             {
                 Name = "CompetitionProtocolReview",
                 Variables = new Dictionary<string, object>()
@@ -76,7 +76,7 @@ namespace report.test
                 PreCompileHandler = report => 
                 {
 
-                    var c5 = report.GetComponentByName("Application3");
+                    var band = report.GetComponentByName("Application3");
                 },
             }, StiExportFormat.Pdf, true);
 
